@@ -1,0 +1,107 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class ChlaymdiaControls : MonoBehaviour
+{
+    // Use this for initialization
+    bool talkStarted = false;
+    [System.Serializable]
+    public struct dialogueMoments
+    {
+        public AudioClip audClip;
+        public float textDisplayTime;
+        public string subtitlesForClip;
+        public bool playerText;
+    }
+    public dialogueMoments[] dialogue;
+    public Text playerText, chlaymediaText;
+    public float delayBetweenLines;
+    float timer;
+    int textCount;
+    bool fullyDisplayed, delaying;
+    int charCounter;
+
+    public string sceneAfterName;
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(talkStarted)
+        {
+            if(fullyDisplayed)
+            {
+                timer += Time.deltaTime;
+                if(timer >= dialogue[textCount].textDisplayTime)
+                {
+                    timer = 0.0f;
+                    fullyDisplayed = false;
+                    charCounter = 0;
+                    delaying = true;
+                }
+            } else if (delaying)
+            {
+                timer += Time.deltaTime;
+                if(timer >= delayBetweenLines)
+                {
+                    delaying = false;
+                    if (dialogue[textCount].playerText)
+                    {
+                        playerText.text = string.Empty;
+                    }
+                    else
+                    {
+                        chlaymediaText.text = string.Empty;
+                    }
+                    textCount++;
+                    if (textCount >= dialogue.Length)
+                    {
+                        talkStarted = false;
+                        SceneManager.LoadScene(sceneAfterName);
+                    }
+                    else
+                    {
+                        GetComponent<AudioSource>().clip = dialogue[textCount].audClip;
+                        GetComponent<AudioSource>().Play();
+                    }
+                }
+            } else
+            {
+                if(dialogue[textCount].playerText)
+                {
+                    if (charCounter >= dialogue[textCount].subtitlesForClip.Length)
+                    {
+                        fullyDisplayed = true;
+                    }
+                    else
+                    {
+                        playerText.text += dialogue[textCount].subtitlesForClip[charCounter];
+                        charCounter++;
+                    }
+                } else
+                {
+                    if (charCounter >= dialogue[textCount].subtitlesForClip.Length)
+                    {
+                        fullyDisplayed = true;
+                    }
+                    else
+                    {
+                        chlaymediaText.text += dialogue[textCount].subtitlesForClip[charCounter];
+                        charCounter++;
+                    }
+                }
+            }
+        }
+    }
+
+    public void TalkStart()
+    {
+        talkStarted = true;
+        GetComponent<AudioSource>().clip = dialogue[textCount].audClip;
+        GetComponent<AudioSource>().Play();
+    }
+}

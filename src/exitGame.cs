@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class exitGame : MonoBehaviour
+{
+	void OnMouseDown()
+    {
+        Application.Quit();
+    }
+}
