@@ -19,7 +19,7 @@ public class EnemyScript : MonoBehaviour
     public float speed = 1.0f;
 
     [HideInInspector]
-    public int enemyhealth;
+    public int enemyhealth = 10;
 
     public int enemyattack;
     public int enemydefence;
