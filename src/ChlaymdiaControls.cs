@@ -49,6 +49,7 @@ public class ChlaymdiaControls : MonoBehaviour
                 if(timer >= delayBetweenLines)
                 {
                     delaying = false;
+                    timer = 0.0f;
                     if (dialogue[textCount].playerText)
                     {
                         playerText.text = string.Empty;

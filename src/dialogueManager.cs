@@ -44,6 +44,7 @@ public class Manager : MonoBehaviour
                 if (timer >= delayBetweenLines)
                 {
                     delaying = false;
+                    timer = 0.0f;
                     if (dialogue[textCount].playerText)
                     {
                         playerText.text = string.Empty;

@@ -67,7 +67,9 @@ public class GameTests
         Assert.Equal("", Said("PlayerText"));
         Assert.Equal("Your new power.", Said("PillText"));
         Assert.Equal("Power", Engine.playing.name);
-        Do("wait 1.5");
+        Do("wait 1");
+        Assert.Equal("Your new power.", Said("PillText"));
+        Do("wait 0.5");
         Assert.Equal("Then let us fight!", Said("PlayerText"));
         Assert.Equal("Fight", Engine.playing.name);
         Do("wait 2");
@@ -127,6 +129,8 @@ public class GameTests
         Assert.Equal(-6, X("Player"), 0.1);
         Assert.Equal("Welcome, little one.", Said("ChlaymdiaText"));
         Assert.Equal("Welcome", Engine.playing.name);
+        Do("wait 2.2");
+        Assert.Equal("I am home.", Said("PlayerText"));
         Do("wait 4");
         Assert.Equal("Winner", Engine.scene);
     }
