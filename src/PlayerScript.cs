@@ -105,6 +105,7 @@ public class PlayerScript : MonoBehaviour
                         movingOut = false;
                         myBody.velocity = Vector3.zero;
                         myTurn = false;
+                        animCount = 0;
                         GameObject.Find("GameManager").GetComponent<GameManager>().SetTurnOver();
                         GetComponent<SpriteRenderer>().flipX = true;
                         GetComponent<SpriteRenderer>().sprite = normalSprite;

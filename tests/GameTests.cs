@@ -101,6 +101,7 @@ public class GameTests
     public void BattleIsLostWhenThePlayerIsDead()
     {
         Open("Battle");
+        Find<PlayerScript>("Player").walkAnimation = new[] { new Sprite("walk 1"), new Sprite("walk 2"), new Sprite("walk 3") };
         Do("wait 1.2", "press Poke", "click Enemy1", "wait 9");
         Assert.Equal(50, Find<PlayerScript>("Player").health);
         Assert.Equal(0.5f, Find<Slider>("PlayerBar").value);
