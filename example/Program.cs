@@ -35,7 +35,7 @@ public static class Program
             case "drag" when target:
                 Wait(seconds, () => Engine.Send(target, "OnMouseDrag"));
                 return Wait(0, () => Engine.Send(target, "OnMouseUp"));
-            case "press" when Scenes.buttons.TryGetValue(name, out var button):
+            case "press" when Scenes.buttons.TryGetValue(name ?? "", out var button):
                 if (!Engine.objects.Contains(button.under))
                     return name + " can't be pressed now";
                 return Wait(0, button.onClick);

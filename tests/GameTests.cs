@@ -48,6 +48,7 @@ public class GameTests
         Do("wait 1.5");
         Assert.Equal("How will you evolve?", Said("Story"));
         Assert.Equal("Walk can't be pressed now", Program.Run("press Walk"));
+        Assert.Equal("nothing active is named ", Program.Run("press"));
         Do("wait 1", "press Walk");
         Assert.Equal("WalkIn", Engine.scene);
     }
