@@ -129,7 +129,7 @@ public class PlayerScript : MonoBehaviour
                                     break;
                                 }
                             }
-                            bool hit = (correctRandomNum <= percentToHit) ? true : false;
+                            bool hit = correctRandomNum <= percentToHit;
                             if (hit)
                                 attackTarget.TakeDamage(damageToGive);
                             ResetAttackValues();

@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour
                 else
                     break;
             }
-            if (!(orderOfAttack[counter]).enemy) //Set the next alive combatant inside order of attack
+            if (!orderOfAttack[counter].enemy) //Set the next alive combatant inside order of attack
                 orderOfAttack[counter].gameObject.GetComponent<PlayerScript>().SetTurn();
             else
                 orderOfAttack[counter].gameObject.GetComponent<EnemyScript>().SetTurn();

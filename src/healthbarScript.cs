@@ -11,7 +11,7 @@ public class Enemy_Health : MonoBehaviour {
     }
 
     public void UpdateHealth() {
-        HPBar.value = (float)myEnemy.enemyhealth * 0.1f; 
+        HPBar.value = myEnemy.enemyhealth * 0.1f; 
     }
 }
 
@@ -26,6 +26,6 @@ public class Health : MonoBehaviour
 
     public void UpdateHealth()
     {
-        HPBar.value = (float)GameObject.Find("Player").GetComponent<PlayerScript>().health * 0.01f; 
+        HPBar.value = GameObject.Find("Player").GetComponent<PlayerScript>().health * 0.01f; 
     }
 }
