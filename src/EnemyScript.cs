@@ -68,8 +68,7 @@ public class EnemyScript : MonoBehaviour
                         GetComponent<SpriteRenderer>().sprite = walkAnimation[animCount];
                     }
                     myBody.velocity = new Vector3(translateVectorIn.x * speed, translateVectorIn.y * speed, 0);
-                    Vector3 pos = transform.position;
-                    if (pos.x <= enemyattackPos.x)
+                    if (transform.position.x <= enemyattackPos.x)
                     {
                         movingIn = false;
                         myBody.velocity = Vector3.zero;

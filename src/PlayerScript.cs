@@ -77,8 +77,7 @@ public class PlayerScript : MonoBehaviour
                         
                     }
                     myBody.velocity = new Vector3(translateVectorIn.x * speed, translateVectorIn.y * speed, 0);
-                    Vector3 pos = transform.position;
-                    if (pos.x >= attackPos.x)
+                    if (transform.position.x >= attackPos.x)
                     {
                         movingIn = false;
                         myBody.velocity = Vector3.zero;

@@ -40,8 +40,7 @@ public class MoveIn : MonoBehaviour
         }
         if (player)
         {
-            Vector3 pos = transform.position;
-            if (pos.x >= endPos.x)
+            if (transform.position.x >= endPos.x)
             {
                 GameObject.Find("Manager").GetComponent<Manager>().SetPlayIn();
                 GetComponent<SpriteRenderer>().sprite = idle;

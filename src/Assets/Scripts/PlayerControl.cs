@@ -64,9 +64,7 @@ public class PlayerControl : MonoBehaviour
             GetComponent<SpriteRenderer>().flipX = false;
             GetComponent<SpriteRenderer>().sprite = walkAnimation[animCount];
 
-            Vector3 currentPos = transform.position;
-
-            if (currentPos.x >= leftWall.position.x + 2) //If Player reaches this position, stop moving
+            if (transform.position.x >= leftWall.position.x + 2) //If Player reaches this position, stop moving
             {
                 myBody.velocity = new Vector3(-speed, 0);
             }
@@ -88,9 +86,7 @@ public class PlayerControl : MonoBehaviour
             GetComponent<SpriteRenderer>().flipX = true;
             GetComponent<SpriteRenderer>().sprite = walkAnimation[animCount];
 
-            Vector3 currentPos = transform.position;
-
-            if (currentPos.x <= rightWall.position.x - 2) //If Player reaches this position, stop moving
+            if (transform.position.x <= rightWall.position.x - 2) //If Player reaches this position, stop moving
             {
                 myBody.velocity = new Vector3(speed, 0);
             }
