@@ -118,7 +118,7 @@ public class PlayerScript : MonoBehaviour
                         currentAnimTime = 0.0f;
                         if (animCount >= attackAnimation.Length)
                         {
-                            int correctRandomNum = (int)Random.Range(1.0f, 100.0f);
+                            int randomNum = (int)Random.Range(1.0f, 100.0f);
                             int percentToHit = 0;
                             for (int i = 0; i < attackOpt.Length; i++)
                             {
@@ -128,7 +128,7 @@ public class PlayerScript : MonoBehaviour
                                     break;
                                 }
                             }
-                            bool hit = correctRandomNum <= percentToHit;
+                            bool hit = randomNum <= percentToHit;
                             if (hit)
                                 attackTarget.TakeDamage(damageToGive);
                             ResetAttackValues();
@@ -227,10 +227,10 @@ public class PlayerScript : MonoBehaviour
         GetComponent<SpriteRenderer>().sprite = hitAnimation[animCount];
     }
 
-    public void SetTarget(GameObject trgt)
+    public void SetTarget(GameObject target)
     {
         if(transform.position.x >= attackPos.x)
-            attackTarget = trgt.GetComponent<EnemyScript>();
+            attackTarget = target.GetComponent<EnemyScript>();
     }
 
     public void AttackChoice(float attackMultiplier)
